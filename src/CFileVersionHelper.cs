@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Diagnostics;
+
+namespace P6LibDLL
+{
+    public partial class CFileVersionHelper
+    {
+        private string Signature;
+        private string m_FullName = null;
+        private string m_InternalName = null;
+        private string m_MinVersion = null;
+        private string m_MaxVersion = null;
+        public bool ParsedOk = false;
+
+        /// <summary>
+        /// Upper-bound test for one version component, with v1 the bound and v2 the candidate. "*",
+        /// "?" or any non-numeric bound accepts everything, and a numeric bound rejects a
+        /// non-numeric candidate. "5" against "3" is true.
+        /// </summary>
+        private bool _VGT(string v1, string v2)
+        {
+            int M1 = 0;
+            int M2 = 0;
+            bool ret = false;
+            if (v1 == "*") return true;
+            if (v1 == "?") return true;
+            if (int.TryParse(v1, out M1))
+            {
+                if (!int.TryParse(v2, out M2)) return false;
+                if (M1 >= M2)
+                    ret = true;
+                else
+                    ret = false;
+            }
+            else
+                ret = true;
+            return ret;
+        }
+        /// <summary>
+        /// Lower-bound counterpart of _VGT with the same wildcard rules. "2" against "3" is true
+        /// and "4" against "3" is false.
+        /// </summary>
+        private bool _VLT(string v1, string v2)
+        {
+            int M1 = 0;
+            int M2 = 0;
+            bool ret = false;
+            if (v1 == "*") return true;
+            if (v1 == "?") return true;
+            if (int.TryParse(v1, out M1))
+            {
+                if (!int.TryParse(v2, out M2)) return false;
+                if (M1 <= M2)
+                    ret = true;
+                else
+                    ret = false;
+            }
+            else
+                ret = true;
+            return ret;
+        }
+        /// <summary>
+        /// Returns the dot-separated component at idx, or "?" when it is absent or empty, so "1.2"
+        /// gives "?" for idx 2 and 3.
+        /// </summary>
+        private string GetVersionStr(string str, int idx)
+        {
+            string ret = null;
+            string[] _s = null;
+            _s = str.Split(new char[] { '.' });
+            ret = "";
+            if (idx < _s.Length)
+                ret = _s[idx];
+            if (string.IsNullOrEmpty(ret)) return "?";
+            return ret;
+        }
+
+        public CFileVersionHelper(string fileName, string internalName, string MinVer, string MaxVer)
+        {
+            Signature = string.Format("{0}[{1},{2}-{3}]", fileName, internalName, MinVer, MaxVer);
+            ParsedOk = this.Parse(Signature);
+        }
+
+        public CFileVersionHelper(string signature)
+        {
+            Signature = signature;
+            ParsedOk = this.Parse(signature);
+        }
+
+        /// <summary>
+        /// Entries are split on ';' and ones that fail to parse are dropped silently. The result
+        /// may be empty but is never null.
+        /// </summary>
+        public static CFileVersionHelper[] CreateList(string StrList)
+        {
+            string[] v = null;
+            string[] _s = null;
+            string e = null;
+            CFileVersionHelper cMPE = null;
+            _s = null;
+            e = null;
+            cMPE = null;
+            List<CFileVersionHelper> LoCMPE = new List<CFileVersionHelper>();
+            _s = StrList.Split(new char[] { ';' });
+            v = _s;
+            foreach (string s in v)
+            {
+                e = s;
+                cMPE = new CFileVersionHelper(e);
+                if (cMPE.ParsedOk)
+                    LoCMPE.Add(cMPE);
+            }
+            CFileVersionHelper[] ret = LoCMPE.ToArray();
+
+            return ret;
+        }
+
+        /// <summary>
+        /// This instance is the pattern and other is the actual file. An empty path, name or
+        /// internal name in the pattern matches anything, and set ones must match ignoring case.
+        /// </summary>
+        public bool Compare(CFileVersionHelper other)
+        {
+            int i;
+            string O1, O2, P1, P2;
+            string ipv1 = null;
+            string ipv2 = null;
+            O1 = null;
+            O2 = null;
+            P1 = null;
+            P2 = null;
+
+            if (!string.IsNullOrEmpty(this.FilePath))
+            {
+                if (string.Compare(this.FilePath, other.FilePath, true) != 0)
+                    return false;
+            }
+
+            if (!string.IsNullOrEmpty(this.FileName))
+            {
+                if (string.Compare(this.FileName, other.FileName, true) != 0)
+                    return false;
+            }
+
+            if (!string.IsNullOrEmpty(this.InternalName))
+            {
+                if (string.Compare(this.InternalName, other.InternalName, true) != 0)
+                    return false;
+            }
+            
+            // Each of the four components is checked on its own. The actual version is read from
+            // other's MinVersion.
+            for (i = 0; i < 4; i++)
+            {
+                ipv1 = this.GetMinVersionsString(i);
+                ipv2 = other.GetMinVersionsString(i);
+                if (!_VLT(ipv1, ipv2))
+                {
+                    return false;
+                }
+            }
+            for (i = 0; i < 4; i++)
+            {
+                O1 = this.GetMaxVersionsString(i);
+                // Without a maximum, the minimum also acts as the upper bound, so min "1.2" with
+                // no max accepts only versions starting 1.2. A max component of "*" is unbounded.
+                if (O1 == "?")
+                    O1 = this.GetMinVersionsString(i);
+
+
+                // A component the actual version lacks reads as "?", which fails any numeric
+                // bound.
+                O2 = other.GetMinVersionsString(i);
+                if (!_VGT(O1, O2))
+                {
+
+                    return false;
+                }
+            }
+
+            return true;
+
+        }
+
+        /// <summary>
+        /// The first matching signature wins. The result is false for a dead process, or when no
+        /// entry parses or matches.
+        /// </summary>
+        public static bool Compare(string StrList, Process p)
+        {
+            CFileVersionHelper[] Pac = null;
+            CFileVersionHelper[] Pazcom = null;
+            CFileVersionHelper incom, tempcom;
+            Pac = null;
+            incom = null;
+            tempcom = null;
+
+            if (!ProcessIsAlive(p))
+                return false;
+
+            Pac = CreateList(StrList);
+            tempcom = new CFileVersionHelper(p);
+
+            if (Pac == null)
+                return false;
+            Pazcom = Pac;
+            foreach (CFileVersionHelper mpe in Pazcom)
+            {
+                incom = mpe;
+                if (incom.Compare(tempcom))
+                    return true;
+            }
+
+            return false;
+
+        }
+
+        public override string ToString()
+        {
+            string _appVercom = null;
+            _appVercom = "[";
+            if (!string.IsNullOrEmpty(m_InternalName))
+                _appVercom = _appVercom + m_InternalName + ",";
+            if (!string.IsNullOrEmpty(MinVersion))
+                _appVercom = _appVercom + MinVersion;
+            if (!string.IsNullOrEmpty(MaxVersion))
+                _appVercom = _appVercom + "-" + MaxVersion;
+            _appVercom = _appVercom + "]";
+            // "[]" alone means nothing was added, so only the file name is returned.
+            if (_appVercom.Length > 2)
+                return FileName + _appVercom;
+            else
+                return FileName;
+        }
+
+
+
+        public string GetMinVersionsString(int idx)
+        {
+            string ret = GetVersionStr(this.MinVersion, idx);
+            return ret;
+        }
+        public string GetMaxVersionsString(int idx)
+        {
+            string ret = GetVersionStr(this.MaxVersion, idx);
+            return ret;
+        }
+
+
+
+        public string FileNameAndPath
+        {
+            get { return m_FullName; }
+        }
+
+        public string FilePath
+        {
+            get { return Path.GetDirectoryName(m_FullName); }
+        }
+
+        public string FileName
+        {
+            get { return Path.GetFileName(m_FullName); }
+        }
+        public string InternalName
+        {
+            get { if (string.IsNullOrEmpty(m_InternalName)) return ""; else return m_InternalName; }
+        }
+        public string MinVersion
+        {
+            get { if (string.IsNullOrEmpty(m_MinVersion)) return ""; else return m_MinVersion; }
+        }
+        public string MaxVersion
+        {
+            get { if (string.IsNullOrEmpty(m_MaxVersion)) return ""; else return m_MaxVersion; }
+        }
+
+    }
+}

@@ -1,0 +1,180 @@
+namespace P6LibDLL
+{
+	/// <summary>
+	/// Presents its public properties to designers through GlobalizedPropertyDescriptor wrappers,
+	/// so that names and descriptions can be localized. GetProperties builds that list once and
+	/// keeps it for the life of the instance.
+	/// </summary>
+	public class GlobalizedObject : System.ComponentModel.ICustomTypeDescriptor
+	{
+		private string m_Name;
+		private int m_intValue;
+		private string m_StrValue;
+		private string m_DisplayName;
+		private System.ComponentModel.PropertyDescriptorCollection globalizedProps;
+		[System.ComponentModel.Browsable(false), System.Xml.Serialization.XmlIgnore]
+		public string Name
+		{
+			get
+			{
+				return m_Name;
+			}
+			set
+			{
+				m_Name = value;
+			}
+		}
+		[System.Xml.Serialization.XmlIgnore, System.ComponentModel.Browsable(false)]
+		public string DisplayName
+		{
+			get
+			{
+				return m_DisplayName;
+			}
+			set
+			{
+				m_DisplayName = value;
+			}
+		}
+		[System.ComponentModel.Browsable(false), System.Xml.Serialization.XmlIgnore]
+		public string StringValue { get; set; }
+		/// <summary>
+		/// Returns default(AttributeCollection), which is null, rather than the class attributes.
+		/// </summary>
+		public virtual System.ComponentModel.AttributeCollection GetAttributes()
+		{
+			System.ComponentModel.AttributeCollection result = default(System.ComponentModel.AttributeCollection);
+			return result;
+		}
+		public virtual string GetClassName()
+		{
+			string result = "";
+			return result;
+		}
+		public virtual string GetComponentName()
+		{
+			string result = "ComponentName";
+			return result;
+		}
+		public virtual System.ComponentModel.TypeConverter GetConverter()
+		{
+			// Passing true for noCustomTypeDesc makes TypeDescriptor read this type through
+			// reflection instead of calling back into this interface, which would otherwise
+			// recurse.
+			System.ComponentModel.TypeConverter result = System.ComponentModel.TypeDescriptor.GetConverter(this, true);
+			return result;
+		}
+		public virtual System.ComponentModel.EventDescriptor GetDefaultEvent()
+		{
+			System.ComponentModel.EventDescriptor result = System.ComponentModel.TypeDescriptor.GetDefaultEvent(this, true);
+			return result;
+		}
+		public virtual System.ComponentModel.PropertyDescriptor GetDefaultProperty()
+		{
+			System.ComponentModel.PropertyDescriptor result = System.ComponentModel.TypeDescriptor.GetDefaultProperty(this, true);
+			return result;
+		}
+		public virtual object GetEditor(System.Type editorBaseType)
+		{
+			object result = System.ComponentModel.TypeDescriptor.GetEditor(this, editorBaseType, true);
+			return result;
+		}
+		public virtual System.ComponentModel.EventDescriptorCollection GetEvents()
+		{
+			System.ComponentModel.EventDescriptorCollection result = System.ComponentModel.TypeDescriptor.GetEvents(this, true);
+			return result;
+		}
+		public virtual System.ComponentModel.EventDescriptorCollection GetEvents(System.Attribute[] attributes)
+		{
+			System.ComponentModel.EventDescriptorCollection result = System.ComponentModel.TypeDescriptor.GetEvents(this, attributes, true);
+			return result;
+		}
+		/// <summary>
+		/// The wrapped list is built on the first call and cached in globalizedProps. Later calls
+		/// return the same collection, so properties added to the type after that call do not
+		/// appear.
+		/// </summary>
+		public virtual System.ComponentModel.PropertyDescriptorCollection GetProperties()
+		{
+			System.ComponentModel.PropertyDescriptorCollection properties = null;
+			System.Collections.IEnumerator enum2 = null;
+			System.ComponentModel.PropertyDescriptor propDesc = null;
+			System.ComponentModel.PropertyDescriptorCollection result;
+			if (globalizedProps == null)
+			{
+				// The true flag reads the raw reflected properties. Calling the overload without
+				// it would come back into this method.
+				properties = System.ComponentModel.TypeDescriptor.GetProperties(this, true);
+				// Passing null starts an empty, writable collection for the wrappers to be added
+				// to.
+				globalizedProps = new System.ComponentModel.PropertyDescriptorCollection(null);
+				enum2 = properties.GetEnumerator();
+				try
+				{
+					while (enum2.MoveNext())
+					{
+						propDesc = ((System.ComponentModel.PropertyDescriptor) enum2.Current);
+						globalizedProps.Add(new GlobalizedPropertyDescriptor(propDesc));
+					}
+					
+				}
+				finally
+				{
+					// Mirrors what foreach does: the enumerator is disposed only when it
+					// implements IDisposable.
+					System.IDisposable disposeEnum = enum2 as System.IDisposable;
+					if (disposeEnum != null)
+					{
+						disposeEnum.Dispose();
+					}
+				}
+			}
+			result = globalizedProps;
+			return result;
+		}
+		/// <summary>
+		/// The attributes filter is never applied. This overload returns the same cached,
+		/// unfiltered list as GetProperties() and may be the one that builds it.
+		/// </summary>
+		public virtual System.ComponentModel.PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
+		{
+			System.ComponentModel.PropertyDescriptorCollection properties = null;
+			System.Collections.IEnumerator enum2 = null;
+			System.ComponentModel.PropertyDescriptor propDesc = null;
+			System.ComponentModel.PropertyDescriptorCollection result;
+			if (globalizedProps == null)
+			{
+				properties = System.ComponentModel.TypeDescriptor.GetProperties(this, true);
+				globalizedProps = new System.ComponentModel.PropertyDescriptorCollection(null);
+				enum2 = properties.GetEnumerator();
+				try
+				{
+					while (enum2.MoveNext())
+					{
+						propDesc = ((System.ComponentModel.PropertyDescriptor) enum2.Current);
+						globalizedProps.Add(new GlobalizedPropertyDescriptor(propDesc));
+					}
+					
+				}
+				finally
+				{
+					System.IDisposable disposeEnum = enum2 as System.IDisposable;
+					if (disposeEnum != null)
+					{
+						disposeEnum.Dispose();
+					}
+				}
+			}
+			result = globalizedProps;
+			return result;
+		}
+		/// <summary>
+		/// Every descriptor, wrapped or not, is resolved against this instance.
+		/// </summary>
+		public virtual object GetPropertyOwner(System.ComponentModel.PropertyDescriptor pd)
+		{
+			object result = this;
+			return result;
+		}
+	}
+}
