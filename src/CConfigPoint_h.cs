@@ -1,5 +1,10 @@
 namespace P6LibDLL
 {
+	public interface IConfigPoint
+	{
+		System.Collections.Generic.List<IConfigPoint> GetNodes();
+	}
+	
 	[System.Reflection.DefaultMember("Item")]
 	
 	public class CConfigCollection : System.Collections.Generic.List<GlobalizedObject>
