@@ -41,6 +41,20 @@ namespace P6LibDLL
 		private void ManagedResourcesClean()
 		{
 		}
+		/// <summary>
+		/// Creates the hardware key object and the network key wrapper when they are not there yet.
+		/// </summary>
+		private unsafe void _Init()
+		{
+			if (skey == null)
+			{
+				skey = CSKeyLockNative.New();
+			}
+			if (tiny == null)
+			{
+				tiny = new CTiny(m_IP);
+			}
+		}
 		public COpus(string ServerIP, string ServerPort)
 		{
 			_Init0();
@@ -159,6 +173,10 @@ namespace P6LibDLL
 		{
 			this.Dispose(true);
 			System.GC.SuppressFinalize(this);
+		}
+		~COpus()
+		{
+			this.Dispose(false);
 		}
 	}
 }

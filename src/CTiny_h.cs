@@ -8,6 +8,20 @@ namespace P6LibDLL
 		public string ServerIP;
 		public bool IsOpen;
 		/// <summary>
+		/// The control, created once. Null when its type is not registered.
+		/// </summary>
+		private object Tiny
+		{
+			get
+			{
+				if (oTiny == null && TTiny != null)
+				{
+					oTiny = System.Activator.CreateInstance(TTiny);
+				}
+				return oTiny;
+			}
+		}
+		/// <summary>
 		/// Sets a member by name through late binding. The IgnoreCase flag means the case of Name
 		/// need not match the COM member's.
 		/// </summary>
@@ -68,6 +82,51 @@ namespace P6LibDLL
 			finally
 			{
 			}
+		}
+		/// <summary>
+		/// Connects to the key server at ServerIP, or opens a key on this machine when ServerIP is
+		/// empty, then reads the key's data. errCode is -1 when there is no control.
+		/// </summary>
+		public bool Open()
+		{
+			if (Tiny == null)
+			{
+				errCode = -1;
+			}
+			else
+			{
+				if (string.IsNullOrEmpty(ServerIP))
+				{
+					SetProperty("Initialize", true);
+				}
+				else
+				{
+					SetProperty("ServerIP", ServerIP);
+					SetProperty("NetWorkINIT", true);
+				}
+				SetProperty("ShowTinyInfo", true);
+				errCode = System.Convert.ToInt16(GetProperty("TinyErrCode"));
+			}
+			IsOpen = errCode == 0;
+			return IsOpen;
+		}
+		/// <summary>
+		/// Opens the key at serverIP when it is not open yet and returns its data, or "" when there
+		/// is none.
+		/// </summary>
+		public string ReadData(string serverIP)
+		{
+			ServerIP = serverIP;
+			if (!IsOpen)
+			{
+				Open();
+			}
+			object data = GetProperty("DataPartition");
+			if (data == null)
+			{
+				return "";
+			}
+			return data.ToString();
 		}
 		/// <summary>
 		/// Reads using the server address given at construction.
