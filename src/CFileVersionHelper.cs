@@ -90,6 +90,71 @@ namespace P6LibDLL
         }
 
         /// <summary>
+        /// The actual file of a running process, read from its main module. The file version is
+        /// kept in MinVersion, where Compare reads the actual version.
+        /// </summary>
+        public CFileVersionHelper(Process p)
+        {
+            FileVersionInfo info = p.MainModule.FileVersionInfo;
+            m_FullName = info.FileName;
+            m_InternalName = info.InternalName;
+            m_MinVersion = info.FileVersion;
+            Signature = this.ToString();
+            ParsedOk = true;
+        }
+
+        /// <summary>
+        /// Reads "path[internalName,min-max]", where the bracket part, "internalName," and "-max"
+        /// may each be left out. False for a blank entry or a '[' with no closing ']'.
+        /// </summary>
+        private bool Parse(string signature)
+        {
+            string s = null;
+            string range = null;
+            int i, j;
+            if (string.IsNullOrWhiteSpace(signature)) return false;
+            s = signature.Trim();
+            i = s.IndexOf('[');
+            if (i < 0)
+            {
+                m_FullName = s;
+                return true;
+            }
+            j = s.IndexOf(']', i);
+            if (j < 0) return false;
+            m_FullName = s.Substring(0, i);
+            range = s.Substring(i + 1, j - i - 1);
+            i = range.IndexOf(',');
+            if (i >= 0)
+            {
+                m_InternalName = range.Substring(0, i);
+                range = range.Substring(i + 1);
+            }
+            i = range.IndexOf('-');
+            if (i >= 0)
+            {
+                m_MaxVersion = range.Substring(i + 1);
+                range = range.Substring(0, i);
+            }
+            m_MinVersion = range;
+            return true;
+        }
+
+        private static bool ProcessIsAlive(Process p)
+        {
+            if (p == null) return false;
+            try
+            {
+                return !p.HasExited;
+            }
+            catch (InvalidOperationException)
+            {
+                // No process is associated with this Process object.
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Entries are split on ';' and ones that fail to parse are dropped silently. The result
         /// may be empty but is never null.
         /// </summary>
