@@ -155,11 +155,11 @@ namespace P6LibDLL
                 {
                     if (IsDescription)
                     {
-                        text1 = ((GlobalizedPropertyAttribute)attribute1).Name;
+                        text1 = ((GlobalizedPropertyAttribute)attribute1).Description;
                     }
                     else
                     {
-                        text1 = ((GlobalizedPropertyAttribute)attribute1).Description;
+                        text1 = ((GlobalizedPropertyAttribute)attribute1).Name;
                     }
                     // An empty property-level Table keeps the class-level one.
                     if (!string.IsNullOrEmpty(((GlobalizedPropertyAttribute)attribute1).Table))
@@ -245,6 +245,21 @@ namespace P6LibDLL
             }
 
             return ret;
+        }
+
+        /// <summary>
+        /// The manager's string for key, or null when the key or the whole table is missing.
+        /// </summary>
+        private static string SafeGetString(ResourceManager resourceManager, string key)
+        {
+            try
+            {
+                return resourceManager.GetString(key);
+            }
+            catch (MissingManifestResourceException)
+            {
+                return null;
+            }
         }
 
         public override string DisplayName

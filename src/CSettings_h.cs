@@ -52,6 +52,17 @@ namespace P6LibDLL
 			}
 		}
 		/// <summary>
+		/// Looks key up in the library's CP6ResourceManager table. Null for a missing key.
+		/// </summary>
+		protected string GetString(string key)
+		{
+			if (resourceManager == null)
+			{
+				resourceManager = new System.Resources.ResourceManager(typeof(CP6ResourceManager));
+			}
+			return resourceManager.GetString(key);
+		}
+		/// <summary>
 		/// Looks up the title lazily through GetString(NodeName) and caches the result in m_Title.
 		/// If the lookup gives null or empty, NodeName itself is cached and used as the title.
 		/// </summary>
@@ -148,7 +159,7 @@ namespace P6LibDLL
 		: base()
 		{
 			// m_Name is the key used both for NodeName and for the title lookup in NodeTitle.
-			m_Name = "MSProjectDriverSettings";
+			m_Name = "OfficeDriverSettings";
 			SupportedModulesList = "Project";
 			AlwaysUseHijriCalendar = false;
 		}
