@@ -133,8 +133,8 @@ namespace P6LibDLL
 			return result;
 		}
 		/// <summary>
-		/// The attributes filter is never applied. This overload returns the same cached,
-		/// unfiltered list as GetProperties() and may be the one that builds it.
+		/// Builds the same cached list as GetProperties() when needed, and returns the
+		/// descriptors in it that match every one of the given attributes.
 		/// </summary>
 		public virtual System.ComponentModel.PropertyDescriptorCollection GetProperties(System.Attribute[] attributes)
 		{
@@ -166,6 +166,17 @@ namespace P6LibDLL
 				}
 			}
 			result = globalizedProps;
+			if (attributes != null)
+			{
+				result = new System.ComponentModel.PropertyDescriptorCollection(null);
+				foreach (System.ComponentModel.PropertyDescriptor globalizedProp in globalizedProps)
+				{
+					if (globalizedProp.Attributes.Contains(attributes))
+					{
+						result.Add(globalizedProp);
+					}
+				}
+			}
 			return result;
 		}
 		/// <summary>
