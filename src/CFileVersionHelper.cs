@@ -67,12 +67,10 @@ namespace P6LibDLL
         /// </summary>
         private string GetVersionStr(string str, int idx)
         {
-            string ret = null;
-            string[] _s = null;
-            _s = str.Split(new char[] { '.' });
-            ret = "";
-            if (idx < _s.Length)
-                ret = _s[idx];
+            string[] parts = str.Split(new char[] { '.' });
+            string ret = "";
+            if (idx < parts.Length)
+                ret = parts[idx];
             if (string.IsNullOrEmpty(ret)) return "?";
             return ret;
         }
@@ -160,26 +158,14 @@ namespace P6LibDLL
         /// </summary>
         public static CFileVersionHelper[] CreateList(string StrList)
         {
-            string[] v = null;
-            string[] _s = null;
-            string e = null;
-            CFileVersionHelper cMPE = null;
-            _s = null;
-            e = null;
-            cMPE = null;
-            List<CFileVersionHelper> LoCMPE = new List<CFileVersionHelper>();
-            _s = StrList.Split(new char[] { ';' });
-            v = _s;
-            foreach (string s in v)
+            List<CFileVersionHelper> helpers = new List<CFileVersionHelper>();
+            foreach (string s in StrList.Split(new char[] { ';' }))
             {
-                e = s;
-                cMPE = new CFileVersionHelper(e);
-                if (cMPE.ParsedOk)
-                    LoCMPE.Add(cMPE);
+                CFileVersionHelper helper = new CFileVersionHelper(s);
+                if (helper.ParsedOk)
+                    helpers.Add(helper);
             }
-            CFileVersionHelper[] ret = LoCMPE.ToArray();
-
-            return ret;
+            return helpers.ToArray();
         }
 
         /// <summary>
@@ -189,13 +175,7 @@ namespace P6LibDLL
         public bool Compare(CFileVersionHelper other)
         {
             int i;
-            string O1, O2, P1, P2;
-            string ipv1 = null;
-            string ipv2 = null;
-            O1 = null;
-            O2 = null;
-            P1 = null;
-            P2 = null;
+            string minBound, actualMin, maxBound, actual;
 
             if (!string.IsNullOrEmpty(this.FilePath))
             {
@@ -219,26 +199,26 @@ namespace P6LibDLL
             // other's MinVersion.
             for (i = 0; i < 4; i++)
             {
-                ipv1 = this.GetMinVersionsString(i);
-                ipv2 = other.GetMinVersionsString(i);
-                if (!_VLT(ipv1, ipv2))
+                minBound = this.GetMinVersionsString(i);
+                actualMin = other.GetMinVersionsString(i);
+                if (!_VLT(minBound, actualMin))
                 {
                     return false;
                 }
             }
             for (i = 0; i < 4; i++)
             {
-                O1 = this.GetMaxVersionsString(i);
+                maxBound = this.GetMaxVersionsString(i);
                 // Without a maximum, the minimum also acts as the upper bound, so min "1.2" with
                 // no max accepts only versions starting 1.2. A max component of "*" is unbounded.
-                if (O1 == "?")
-                    O1 = this.GetMinVersionsString(i);
+                if (maxBound == "?")
+                    maxBound = this.GetMinVersionsString(i);
 
 
                 // A component the actual version lacks reads as "?", which fails any numeric
                 // bound.
-                O2 = other.GetMinVersionsString(i);
-                if (!_VGT(O1, O2))
+                actual = other.GetMinVersionsString(i);
+                if (!_VGT(maxBound, actual))
                 {
 
                     return false;
@@ -255,26 +235,17 @@ namespace P6LibDLL
         /// </summary>
         public static bool Compare(string StrList, Process p)
         {
-            CFileVersionHelper[] Pac = null;
-            CFileVersionHelper[] Pazcom = null;
-            CFileVersionHelper incom, tempcom;
-            Pac = null;
-            incom = null;
-            tempcom = null;
-
             if (!ProcessIsAlive(p))
                 return false;
 
-            Pac = CreateList(StrList);
-            tempcom = new CFileVersionHelper(p);
+            CFileVersionHelper[] patterns = CreateList(StrList);
+            CFileVersionHelper actual = new CFileVersionHelper(p);
 
-            if (Pac == null)
+            if (patterns == null)
                 return false;
-            Pazcom = Pac;
-            foreach (CFileVersionHelper mpe in Pazcom)
+            foreach (CFileVersionHelper pattern in patterns)
             {
-                incom = mpe;
-                if (incom.Compare(tempcom))
+                if (pattern.Compare(actual))
                     return true;
             }
 
@@ -284,18 +255,17 @@ namespace P6LibDLL
 
         public override string ToString()
         {
-            string _appVercom = null;
-            _appVercom = "[";
+            string range = "[";
             if (!string.IsNullOrEmpty(m_InternalName))
-                _appVercom = _appVercom + m_InternalName + ",";
+                range = range + m_InternalName + ",";
             if (!string.IsNullOrEmpty(MinVersion))
-                _appVercom = _appVercom + MinVersion;
+                range = range + MinVersion;
             if (!string.IsNullOrEmpty(MaxVersion))
-                _appVercom = _appVercom + "-" + MaxVersion;
-            _appVercom = _appVercom + "]";
+                range = range + "-" + MaxVersion;
+            range = range + "]";
             // "[]" alone means nothing was added, so only the file name is returned.
-            if (_appVercom.Length > 2)
-                return FileName + _appVercom;
+            if (range.Length > 2)
+                return FileName + range;
             else
                 return FileName;
         }
@@ -304,13 +274,11 @@ namespace P6LibDLL
 
         public string GetMinVersionsString(int idx)
         {
-            string ret = GetVersionStr(this.MinVersion, idx);
-            return ret;
+            return GetVersionStr(this.MinVersion, idx);
         }
         public string GetMaxVersionsString(int idx)
         {
-            string ret = GetVersionStr(this.MaxVersion, idx);
-            return ret;
+            return GetVersionStr(this.MaxVersion, idx);
         }
 
 
