@@ -28,8 +28,7 @@ namespace P6LibDLL
 		/// </summary>
 		public virtual System.Collections.Generic.List<IConfigPoint> GetNodes()
 		{
-			System.Collections.Generic.List<IConfigPoint> result = default(System.Collections.Generic.List<IConfigPoint>);
-			return result;
+			return null;
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Text;
 using System.Resources;
 
 namespace P6LibDLL
@@ -15,8 +14,7 @@ namespace P6LibDLL
 
         public string GetString(string key)
         {
-            string ret = m_RM.GetString(key);
-            return ret;
+            return m_RM.GetString(key);
         }
 
 
