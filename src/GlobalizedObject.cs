@@ -39,55 +39,46 @@ namespace P6LibDLL
 		[System.ComponentModel.Browsable(false), System.Xml.Serialization.XmlIgnore]
 		public string StringValue { get; set; }
 		/// <summary>
-		/// Returns default(AttributeCollection), which is null, rather than the class attributes.
+		/// Returns null rather than the class attributes.
 		/// </summary>
 		public virtual System.ComponentModel.AttributeCollection GetAttributes()
 		{
-			System.ComponentModel.AttributeCollection result = default(System.ComponentModel.AttributeCollection);
-			return result;
+			return null;
 		}
 		public virtual string GetClassName()
 		{
-			string result = "";
-			return result;
+			return "";
 		}
 		public virtual string GetComponentName()
 		{
-			string result = "ComponentName";
-			return result;
+			return "ComponentName";
 		}
 		public virtual System.ComponentModel.TypeConverter GetConverter()
 		{
 			// Passing true for noCustomTypeDesc makes TypeDescriptor read this type through
 			// reflection instead of calling back into this interface, which would otherwise
 			// recurse.
-			System.ComponentModel.TypeConverter result = System.ComponentModel.TypeDescriptor.GetConverter(this, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetConverter(this, true);
 		}
 		public virtual System.ComponentModel.EventDescriptor GetDefaultEvent()
 		{
-			System.ComponentModel.EventDescriptor result = System.ComponentModel.TypeDescriptor.GetDefaultEvent(this, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetDefaultEvent(this, true);
 		}
 		public virtual System.ComponentModel.PropertyDescriptor GetDefaultProperty()
 		{
-			System.ComponentModel.PropertyDescriptor result = System.ComponentModel.TypeDescriptor.GetDefaultProperty(this, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetDefaultProperty(this, true);
 		}
 		public virtual object GetEditor(System.Type editorBaseType)
 		{
-			object result = System.ComponentModel.TypeDescriptor.GetEditor(this, editorBaseType, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetEditor(this, editorBaseType, true);
 		}
 		public virtual System.ComponentModel.EventDescriptorCollection GetEvents()
 		{
-			System.ComponentModel.EventDescriptorCollection result = System.ComponentModel.TypeDescriptor.GetEvents(this, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetEvents(this, true);
 		}
 		public virtual System.ComponentModel.EventDescriptorCollection GetEvents(System.Attribute[] attributes)
 		{
-			System.ComponentModel.EventDescriptorCollection result = System.ComponentModel.TypeDescriptor.GetEvents(this, attributes, true);
-			return result;
+			return System.ComponentModel.TypeDescriptor.GetEvents(this, attributes, true);
 		}
 		/// <summary>
 		/// The wrapped list is built on the first call and cached in globalizedProps. Later calls
@@ -99,7 +90,6 @@ namespace P6LibDLL
 			System.ComponentModel.PropertyDescriptorCollection properties = null;
 			System.Collections.IEnumerator enum2 = null;
 			System.ComponentModel.PropertyDescriptor propDesc = null;
-			System.ComponentModel.PropertyDescriptorCollection result;
 			if (globalizedProps == null)
 			{
 				// The true flag reads the raw reflected properties. Calling the overload without
@@ -129,8 +119,7 @@ namespace P6LibDLL
 					}
 				}
 			}
-			result = globalizedProps;
-			return result;
+			return globalizedProps;
 		}
 		/// <summary>
 		/// Builds the same cached list as GetProperties() when needed, and returns the
@@ -184,8 +173,7 @@ namespace P6LibDLL
 		/// </summary>
 		public virtual object GetPropertyOwner(System.ComponentModel.PropertyDescriptor pd)
 		{
-			object result = this;
-			return result;
+			return this;
 		}
 	}
 }
