@@ -118,7 +118,7 @@ namespace P6LibDLL
         /// </summary>
         public string GetResourceString(bool IsDescription)
         {
-            string text1;
+            string key;
             string ret;
             string tableName = null;
             ret = null;
@@ -131,7 +131,7 @@ namespace P6LibDLL
             // Retrieve the name of the table from the class attribute.
             //
             ResourceManager resourceManager1;
-            string text3;
+            string text;
             tableName = "";
             _customAttributes = this.ComponentType.GetCustomAttributes(true);
             foreach (object o in _customAttributes)
@@ -146,7 +146,7 @@ namespace P6LibDLL
 
             enumerator1 = this.basePropertyDescriptor.Attributes.GetEnumerator();
 
-            text1 = "";
+            key = "";
 
             while (enumerator1.MoveNext())
             {
@@ -155,11 +155,11 @@ namespace P6LibDLL
                 {
                     if (IsDescription)
                     {
-                        text1 = ((GlobalizedPropertyAttribute)attribute1).Description;
+                        key = ((GlobalizedPropertyAttribute)attribute1).Description;
                     }
                     else
                     {
-                        text1 = ((GlobalizedPropertyAttribute)attribute1).Name;
+                        key = ((GlobalizedPropertyAttribute)attribute1).Name;
                     }
                     // An empty property-level Table keeps the class-level one.
                     if (!string.IsNullOrEmpty(((GlobalizedPropertyAttribute)attribute1).Table))
@@ -180,14 +180,14 @@ namespace P6LibDLL
             //
             // Get the display Name or Description. 
             //
-            if (text1.Length == 0)
+            if (key.Length == 0)
             {
                 // This reads the wrapped descriptor's name, not this class's DisplayName, which
                 // would call back into this method. Keys look like "Width" or "Width.Description".
-                text1 = this.basePropertyDescriptor.DisplayName;
+                key = this.basePropertyDescriptor.DisplayName;
                 if (IsDescription)
                 {
-                    text1 = text1 + ".Description";
+                    key = key + ".Description";
                 }
             }
 
@@ -197,11 +197,11 @@ namespace P6LibDLL
             resourceManager1 = new ResourceManager(tableName, this.basePropertyDescriptor.ComponentType.Assembly);
 
             // An empty string counts as not found, the same as a missing key.
-            text3 = SafeGetString(resourceManager1, text1);
+            text = SafeGetString(resourceManager1, key);
 
-            if (!string.IsNullOrEmpty(text3))
+            if (!string.IsNullOrEmpty(text))
             {
-                ret = text3;
+                ret = text;
             }
             else
             {
@@ -212,20 +212,20 @@ namespace P6LibDLL
                 //
                 // Fetch Localized text for the key ClassName.PropertyName.[Description]
                 //
-                text3 = SafeGetString(resourceManager1, this.basePropertyDescriptor.ComponentType.Name + "." + text1);
-                if (!string.IsNullOrEmpty(text3))
+                text = SafeGetString(resourceManager1, this.basePropertyDescriptor.ComponentType.Name + "." + key);
+                if (!string.IsNullOrEmpty(text))
                 {
-                    ret = text3;
+                    ret = text;
                 }
                 else
                 {
                     //
                     // If not found, fetch Localized text for the key PropertyName.[Description]
                     //
-                    text3 = SafeGetString(resourceManager1, text1);
-                    if (!string.IsNullOrEmpty(text3))
+                    text = SafeGetString(resourceManager1, key);
+                    if (!string.IsNullOrEmpty(text))
                     {
-                        ret = text3;
+                        ret = text;
                     }
                     else
                     {
@@ -238,7 +238,7 @@ namespace P6LibDLL
                         }
                         else
                         {
-                            ret = text1;
+                            ret = key;
                         }
                     }
                 }
@@ -266,15 +266,13 @@ namespace P6LibDLL
         {
             get
             {
-                string ret = null;
                 // Only a non-empty name is cached, so an empty result is looked up again on every
                 // read.
                 if (string.IsNullOrEmpty(this.localizedName))
                 {
                     this.localizedName = this.GetResourceString(false);
                 }
-                ret = this.localizedName;
-                return ret;
+                return this.localizedName;
             }
         }
 
@@ -282,7 +280,6 @@ namespace P6LibDLL
         {
             get
             {
-                string ret = null;
                 //
                 // If we haven't looked it up, then do so.
                 //
@@ -295,8 +292,7 @@ namespace P6LibDLL
                 //
                 // return the Description
                 //
-                ret = this.localizedDescription;
-                return ret;
+                return this.localizedDescription;
             }
         }
 
