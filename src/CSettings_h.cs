@@ -40,8 +40,7 @@ namespace P6LibDLL
 		/// </summary>
 		public virtual System.Collections.Generic.List<CBaseSettings> GetSubNodes()
 		{
-			System.Collections.Generic.List<CBaseSettings> result = m_SubNodes;
-			return result;
+			return m_SubNodes;
 		}
 		[System.ComponentModel.Browsable(false)]
 		public virtual string NodeName
@@ -99,8 +98,7 @@ namespace P6LibDLL
 		{
 			get
 			{
-				CBaseSettings[] result = m_SubNodes.ToArray();
-				return result;
+				return m_SubNodes.ToArray();
 			}
 			set
 			{
