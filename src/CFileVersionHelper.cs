@@ -107,21 +107,18 @@ namespace P6LibDLL
         /// </summary>
         private bool Parse(string signature)
         {
-            string s = null;
-            string range = null;
-            int i, j;
             if (string.IsNullOrWhiteSpace(signature)) return false;
-            s = signature.Trim();
-            i = s.IndexOf('[');
+            string s = signature.Trim();
+            int i = s.IndexOf('[');
             if (i < 0)
             {
                 m_FullName = s;
                 return true;
             }
-            j = s.IndexOf(']', i);
+            int j = s.IndexOf(']', i);
             if (j < 0) return false;
             m_FullName = s.Substring(0, i);
-            range = s.Substring(i + 1, j - i - 1);
+            string range = s.Substring(i + 1, j - i - 1);
             i = range.IndexOf(',');
             if (i >= 0)
             {
